@@ -1,0 +1,1 @@
+[assembly: System.Reflection.AssemblyMetadataAttribute("SourceRevisionId","g482b990229")]
