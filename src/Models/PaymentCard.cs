@@ -1,10 +1,12 @@
 /*
  * Holds the details of one card payment: amount, terminal and acquirer identifiers, commission,
  * card number, payment system, authorization code and transaction RRN. Code outside the class
- * builds it only through Create, and Json.NET builds it through the private constructor, so every
- * property is set once and never changes afterwards.
+ * builds it only through Create, and Json.NET builds it through the private constructor; afterwards
+ * only the operation name and the acquirer id can change.
  */
+using ECRCommXLib;
 using Newtonsoft.Json;
+using Resto.Front.Api.ECRCommXPlugin.Extensions;
 
 namespace Resto.Front.Api.ECRCommXPlugin.Models;
 
@@ -94,5 +96,32 @@ internal class PaymentCard
             paymentSystem,
             authorizationCode,
             transactionRrn);
+    }
+
+    /// <summary>
+    /// The card of the terminal's last transaction; the terminal names no acquirer.
+    /// </summary>
+    internal static PaymentCard Create(BPOS1Lib ecrInstant)
+    {
+        return Create(
+            ecrInstant.Amount.ToMoneyDecimal() ?? decimal.Zero,
+            null,
+            ecrInstant.TerminalID,
+            0,
+            null,
+            ecrInstant.PAN,
+            ecrInstant.IssuerName,
+            ecrInstant.AuthCode,
+            ecrInstant.RRN);
+    }
+
+    internal void UpdateOperationName(string operationName)
+    {
+        OperationName = operationName;
+    }
+
+    internal void UpdateAcquirerId(string acquirerId)
+    {
+        AcquirerId = acquirerId;
     }
 }

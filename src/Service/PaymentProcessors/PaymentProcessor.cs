@@ -1,16 +1,40 @@
+/*
+ * The plugin's payment system. Pay runs a purchase and ReturnPayment, EmergencyCancelPayment and
+ * ReturnPaymentWithoutOrder a refund on the terminal of the point of sale's merchant, with
+ * confirmation. A decline becomes a PaymentActionFailedException with the terminal's text. An
+ * approved purchase keeps its card, as JSON, in the payment's context, where the refund reads its
+ * RRN; with PrintSlips on, the terminal's slip is printed.
+ */
 using System;
+using Newtonsoft.Json;
 using Resto.Front.Api.Data.Common;
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.Data.Organization;
 using Resto.Front.Api.Data.Payments;
 using Resto.Front.Api.Data.Security;
+using Resto.Front.Api.ECRCommXPlugin.Extensions;
+using Resto.Front.Api.ECRCommXPlugin.Interfaces;
+using Resto.Front.Api.ECRCommXPlugin.Models;
 using Resto.Front.Api.Exceptions;
 using Resto.Front.Api.UI;
 
-namespace Resto.Front.Api.ECRCommXPlugin
+namespace Resto.Front.Api.ECRCommXPlugin.Service.PaymentProcessors
 {
-    internal sealed class ECROPaymentProcessor : MarshalByRefObject, IExternalPaymentProcessor
+    internal sealed class PaymentProcessor : MarshalByRefObject, IPaymentProcessor
     {
+        private readonly ISettingsService _settingsService;
+        private readonly IBaseBPOS1Lib _baseBPOS1Lib;
+        private readonly IPrintSlip _printSlip;
+        private readonly ILog _log;
+
+        public PaymentProcessor(IPluginContextWrapper pluginContext, ISettingsService settingsService, IBaseBPOS1Lib baseBPOS1Lib, IPrintSlip printSlip)
+        {
+            _settingsService = settingsService;
+            _baseBPOS1Lib = baseBPOS1Lib;
+            _printSlip = printSlip;
+            _log = pluginContext.Log;
+        }
+
         public override object InitializeLifetimeService()
         {
             return null;
@@ -66,7 +90,7 @@ namespace Resto.Front.Api.ECRCommXPlugin
             IReceiptPrinter printer, IViewManager viewManager)
         {
             PluginContext.Log.InfoFormat("Refund {0}",sum);
-            ECROperationDriver.Refund(sum, null, printer, null, pointOfSale, cashier, viewManager);
+            Refund(sum, null, printer, null, pointOfSale, cashier, viewManager);
             PluginContext.Log.InfoFormat("Refund operation completed.");
         }
 
@@ -136,7 +160,7 @@ namespace Resto.Front.Api.ECRCommXPlugin
             try
             {
                 PluginContext.Log.InfoFormat("Pay ECRCom {0}.", sum);
-                ECROperationDriver.Purchase(sum, order, printer, context, pointOfSale);
+                Purchase(sum, order, printer, context, pointOfSale);
                 PluginContext.Log.InfoFormat("Pay ECRCom completed.");
             }
             catch (PaymentActionFailedException e)
@@ -161,8 +185,62 @@ namespace Resto.Front.Api.ECRCommXPlugin
             IReceiptPrinter printer, IViewManager viewManager, IPaymentDataContext context)
         {
             PluginContext.Log.InfoFormat("Refund {0}", sum);
-            ECROperationDriver.Refund(sum, orderId, printer, context, pointOfSale, cashier, viewManager);
+            Refund(sum, orderId, printer, context, pointOfSale, cashier, viewManager);
             PluginContext.Log.InfoFormat("Refund operation completed.");
+        }
+
+        private void Purchase(decimal sum, IOrder order, IReceiptPrinter printer, IPaymentDataContext context, IPointOfSale pointOfSale)
+        {
+            var merchant = GetMerchant(pointOfSale);
+            var response = _baseBPOS1Lib.DoOperation(ecr => ecr.Purchase(sum.ToCentsUint(), 0, merchant.MerchantId), merchant, needConfirm: true)
+                .UpdatePaymentCardOperationName(nameof(Purchase));
+            Complete(response, printer);
+
+            if (response.NeedsUpdatedPaymentCardAcquirerId())
+            {
+                response.Payment.UpdateAcquirerId(merchant.AcquirerId);
+            }
+
+            context.RollbackData = JsonConvert.SerializeObject(response.Payment);
+        }
+
+        /// <summary>
+        /// Refunds with the RRN of the card that the payment's context kept; with no context, as a
+        /// refund without order, with an empty RRN.
+        /// </summary>
+        private void Refund(decimal sum, Guid? orderId, IReceiptPrinter printer, IPaymentDataContext context, IPointOfSale pointOfSale,
+            IUser cashier, IViewManager viewManager)
+        {
+            var merchant = GetMerchant(pointOfSale);
+            var rrn = context?.RollbackData == null
+                ? string.Empty
+                : JsonConvert.DeserializeObject<PaymentCard>(context.RollbackData).TransactionRrn;
+            var response = _baseBPOS1Lib.DoOperation(ecr => ecr.Refund(sum.ToCentsUint(), 0, merchant.MerchantId, rrn), merchant, needConfirm: true)
+                .UpdatePaymentCardOperationName(nameof(Refund));
+            Complete(response, printer);
+        }
+
+        private MerchantSettings GetMerchant(IPointOfSale pointOfSale)
+        {
+            if (!_settingsService.TryGetMerchant(pointOfSale, _log, out var merchant))
+            {
+                throw new PaymentActionFailedException($"No merchant for the point of sale {pointOfSale.Name}");
+            }
+
+            return merchant;
+        }
+
+        private void Complete(Response response, IReceiptPrinter printer)
+        {
+            if (!response.Success)
+            {
+                throw new PaymentActionFailedException(response.Error);
+            }
+
+            if (_settingsService.PrintSlips)
+            {
+                _printSlip.Print(printer, response);
+            }
         }
     }
 }

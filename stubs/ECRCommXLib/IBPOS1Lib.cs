@@ -1,10 +1,10 @@
+// Stand-in for the card terminal's COM library ECRCommXLib: its own interface, moved here from src.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 namespace ECRCommXLib {
     [ComImport]
     [Guid("D7286B6D-C803-46B8-8A34-655BC2ED9C81")]
-    [TypeIdentifier]
     public interface IBPOS1Lib
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
