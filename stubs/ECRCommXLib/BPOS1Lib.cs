@@ -79,15 +79,15 @@ namespace ECRCommXLib
         public uint TotalsCancelledAmt { get; private set; }
 
         /// <summary>
-        /// A level above 0 with a path appends one line per later call to that file.
+        /// A level above 0 with a path appends each later call, with its result and receipt, to that file.
         /// </summary>
         public void useLogging(int level, string path)
         {
             _logPath = level > 0 ? path : null;
-            Log($"useLogging({level}, {path})");
+            Log($"useLogging({level}, {path})", withResult: false);
         }
 
-        public void SetErrorLang(byte bErrLanguage) => Log($"SetErrorLang({bErrLanguage})");
+        public void SetErrorLang(byte bErrLanguage) => Log($"SetErrorLang({bErrLanguage})", withResult: false);
 
         public void CommOpen(byte bPort, int lBaudRate) => Open($"COM{bPort} {lBaudRate}", bPort != 0);
 
@@ -98,7 +98,7 @@ namespace ECRCommXLib
 
         public void CommClose()
         {
-            Log("CommClose()");
+            Log("CommClose()", withResult: false);
             _connection = null;
         }
 
@@ -200,7 +200,6 @@ namespace ECRCommXLib
 
         private void Open(string connection, bool given)
         {
-            Log($"CommOpen {connection}");
             lock (_terminal)
             {
                 Reset();
@@ -210,11 +209,12 @@ namespace ECRCommXLib
                 else
                     Decline(NoConnection, "No port or address to connect");
             }
+
+            Log($"CommOpen {connection}");
         }
 
         private void Run(string call, Action operation)
         {
-            Log(call);
             lock (_terminal)
             {
                 Reset();
@@ -223,6 +223,8 @@ namespace ECRCommXLib
                 else
                     operation();
             }
+
+            Log(call);
         }
 
         /// <summary>
@@ -310,10 +312,16 @@ namespace ECRCommXLib
             LastResult = 1;
         }
 
-        private void Log(string call)
+        /// <summary>
+        /// One line per call with its result; the receipt, if any, follows it.
+        /// </summary>
+        private void Log(string call, bool withResult = true)
         {
-            if (!string.IsNullOrEmpty(_logPath))
-                File.AppendAllText(_logPath, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {call}{Environment.NewLine}");
+            if (string.IsNullOrEmpty(_logPath))
+                return;
+            var result = withResult ? $" -> LastResult {LastResult}, ResponseCode {ResponseCode} {LastErrorDescription}" : "";
+            var receipt = withResult && Receipt != null ? Receipt + Environment.NewLine : "";
+            File.AppendAllText(_logPath, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} {call}{result}{Environment.NewLine}{receipt}");
         }
     }
 }
