@@ -1,8 +1,8 @@
 /*
  * Runs the plug-in as the program joins it: the example host hands PluginContext its services and
  * creates ECRCommXPlugin; a test types the host's commands and reads what the host shows. The
- * plug-in's settings are reset around every test; PluginContext and the terminal hold one state per
- * process, so the tests run one at a time.
+ * plug-in's settings (their defaults, which are src/app.config's values) are reset around every test;
+ * PluginContext and the terminal hold one state per process, so the tests run one at a time.
  */
 using System;
 using System.Collections.Generic;
