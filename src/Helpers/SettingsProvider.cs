@@ -135,6 +135,7 @@ namespace Resto.Front.Api.ECRCommXPlugin.Helpers
             catch (Exception ex)
             {
                 PluginContext.Log.Error(ex.ToString());
+                throw new PluginSettingsException(ex.Message);
             }
         }
 

@@ -3,7 +3,9 @@
  * stand-in: start, the five menu buttons, the cafe session closing, culture, several terminals and
  * the end.
  */
+using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using ECRCommXLib;
 using Xunit;
@@ -42,6 +44,8 @@ namespace Resto.Front.Api.ECRCommXPlugin.Tests
 
             Assert.Contains("Notification:", Start(("Port", "")));
             Assert.Contains("Error popup: Проверка соединения завершена неудачей.", Type("press 1"));
+            var terminalLog = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Logs"), "Resto.Front.Api.ECRCommXPlugin*.txt").Max();
+            Assert.EndsWith("CommClose()", File.ReadAllText(terminalLog).TrimEnd());
         }
 
         [Fact]

@@ -2,7 +2,7 @@
  * Runs one terminal operation per call on a fresh ECRCommXLib connection. DoOperation opens the
  * link over TCP or the serial port, as the merchant settings say. It waits for the library to
  * report success, runs the caller's action, waits again and builds the Response. If asked, it
- * confirms the transaction and waits once more. After the action is invoked, a finally block
+ * confirms the transaction and waits once more. Once the link is opened, a finally block
  * closes the connection. Any wait that fails or times out returns an error Response built from the
  * library's current state.
  */
@@ -48,16 +48,16 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
 
             Connect(merchantSettings);
 
-            Response responseError;
-            if (!TryOperationConfirm(out responseError))
-            {
-                _log.FinishMethod();
-
-                return responseError;
-            }
-
             try
             {
+                Response responseError;
+                if (!TryOperationConfirm(out responseError))
+                {
+                    _log.FinishMethod();
+
+                    return responseError;
+                }
+
                 action(_eCRInstant);
 
                 if (!TryOperationConfirm(out responseError))
