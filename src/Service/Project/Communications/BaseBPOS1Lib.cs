@@ -6,6 +6,7 @@
  * closes the connection. Any wait that fails or times out returns an error Response built from the
  * library's current state.
  */
+using Resto.Front.Api.ECRCommXPlugin.Enums;
 using Resto.Front.Api.ECRCommXPlugin.Extensions;
 using Resto.Front.Api.ECRCommXPlugin.Interfaces;
 using Resto.Front.Api.ECRCommXPlugin.Models;
@@ -140,13 +141,13 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
                         return false;
                     }
 
-                    if (_eCRInstant.LastResult == 1)
+                    if (_eCRInstant.LastResult == (byte)StatusEcrInstCode.FailureResult)
                     {
                         _log.DebugError("FailureResult");
                         return false;
                     }
 
-                } while (_eCRInstant.LastResult != 0);
+                } while (_eCRInstant.LastResult != (byte)StatusEcrInstCode.SuccessResult);
             }
             finally
             {
