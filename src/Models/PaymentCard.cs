@@ -101,18 +101,18 @@ internal class PaymentCard
     /// <summary>
     /// The card of the terminal's last transaction; the terminal names no acquirer.
     /// </summary>
-    internal static PaymentCard Create(BPOS1Lib ecrInstant)
+    internal static PaymentCard Create(BPOS1Lib ecrInstance)
     {
         return Create(
-            ecrInstant.Amount.ToMoneyDecimal() ?? decimal.Zero,
+            ecrInstance.Amount.ToMoneyDecimal() ?? decimal.Zero,
             null,
-            ecrInstant.TerminalID,
+            ecrInstance.TerminalID,
             0,
             null,
-            ecrInstant.PAN,
-            ecrInstant.IssuerName,
-            ecrInstant.AuthCode,
-            ecrInstant.RRN);
+            ecrInstance.PAN,
+            ecrInstance.IssuerName,
+            ecrInstance.AuthCode,
+            ecrInstance.RRN);
     }
 
     internal void UpdateOperationName(string operationName)

@@ -86,42 +86,42 @@ namespace Resto.Front.Api.ECRCommXPlugin.Models
         /// through ToMoneyDecimal, so a debit total of 12345 becomes 123.45 and a zero total
         /// becomes 0 rather than null.
         /// </summary>
-        internal static Response Create(BPOS1Lib ecrInstant)
+        internal static Response Create(BPOS1Lib ecrInstance)
         {
-            if (ecrInstant == null) return NullError();
+            if (ecrInstance == null) return NullError();
 
-            var paymentCard = PaymentCard.Create(ecrInstant);
+            var paymentCard = PaymentCard.Create(ecrInstance);
 
             var response = new Response(
-                terminalInfo: ecrInstant.TerminalInfo,
+                terminalInfo: ecrInstance.TerminalInfo,
                 success: true,
                 error: string.Empty,
-                invoiceNumber: ecrInstant.InvoiceNum,
-                ecrInstReceipt: ecrInstant.Receipt,
-                totalsCancelledNum: ecrInstant.TotalsCancelledNum,
-                totalsCancelledAmt: ecrInstant.TotalsCancelledAmt.ToMoneyDecimal(),
-                totalsCreditNum: ecrInstant.TotalsCreditNum,
-                totalsCreditAmt: ecrInstant.TotalsCreditAmt.ToMoneyDecimal(),
-                totalsDebitAmt: ecrInstant.TotalsDebitAmt.ToMoneyDecimal(),
-                totalsDebitNum: ecrInstant.TotalsDebitNum,
+                invoiceNumber: ecrInstance.InvoiceNum,
+                ecrInstReceipt: ecrInstance.Receipt,
+                totalsCancelledNum: ecrInstance.TotalsCancelledNum,
+                totalsCancelledAmt: ecrInstance.TotalsCancelledAmt.ToMoneyDecimal(),
+                totalsCreditNum: ecrInstance.TotalsCreditNum,
+                totalsCreditAmt: ecrInstance.TotalsCreditAmt.ToMoneyDecimal(),
+                totalsDebitAmt: ecrInstance.TotalsDebitAmt.ToMoneyDecimal(),
+                totalsDebitNum: ecrInstance.TotalsDebitNum,
                 paymentCard: paymentCard);
 
             return response;
         }
 
-        internal static Response CreateError(BPOS1Lib ecrInstant)
+        internal static Response CreateError(BPOS1Lib ecrInstance)
         {
-            if (ecrInstant == null) return NullError();
+            if (ecrInstance == null) return NullError();
 
             // GetErrorCode falls back to the generic failure text for an unknown code, so this
             // part is never empty. string.Join treats a null LastErrorDescription as empty, which
             // gives a text that starts with a comma.
-            var error = Errors.Error.GetErrorCode(ecrInstant.ResponseCode);
+            var error = Errors.Error.GetErrorCode(ecrInstance.ResponseCode);
 
             var responseError = new Response(
                 terminalInfo: string.Empty,
                 success: false,
-                error: string.Join(",", new[] { ecrInstant.LastErrorDescription, error }),
+                error: string.Join(",", new[] { ecrInstance.LastErrorDescription, error }),
                 invoiceNumber: null,
                 ecrInstReceipt: default(string),
                 paymentCard: default(PaymentCard),

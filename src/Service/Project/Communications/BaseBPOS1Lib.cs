@@ -32,7 +32,7 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
         /// <summary>
         /// Created anew by Connect for every operation and set to null by Dispose.
         /// </summary>
-        private ECRCommXLib.BPOS1Lib _eCRInstant;
+        private ECRCommXLib.BPOS1Lib _ecrInstance;
 
         public BaseBPOS1Lib(IPluginContextWrapper pluginContext, ISettingsService settingsService)
         {
@@ -59,7 +59,7 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
                     return responseError;
                 }
 
-                action(_eCRInstant);
+                action(_ecrInstance);
 
                 if (!TryOperationConfirm(out responseError))
                 {
@@ -70,11 +70,11 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
 
                 // The response is built from the library state before Confirm is sent; if the
                 // confirmation wait then fails, the error response is returned instead.
-                var response = Response.Create(_eCRInstant);
+                var response = Response.Create(_ecrInstance);
 
                 if (needConfirm)
                 {
-                    _eCRInstant.Confirm();
+                    _ecrInstance.Confirm();
 
                     if (!TryOperationConfirm(out responseError))
                     {
@@ -98,14 +98,14 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
         {
             _log.StartMethod();
 
-            _eCRInstant = new ECRCommXLib.BPOS1LibClass();
-            _eCRInstant.useLogging(_detailedLogLevelWithGetFunction, _PathECRLog);
-            _eCRInstant.SetErrorLang(_bErrLanguageENG);
+            _ecrInstance = new ECRCommXLib.BPOS1LibClass();
+            _ecrInstance.useLogging(_detailedLogLevelWithGetFunction, _PathECRLog);
+            _ecrInstance.SetErrorLang(_bErrLanguageENG);
 
             if (merchantSettings.UseIpConnection)
             {
                 _log.DebugInfo($"IP is {merchantSettings.Ip} PORT is {merchantSettings.Port}");
-                _eCRInstant.CommOpenTCP(merchantSettings.Ip, merchantSettings.Port);
+                _ecrInstance.CommOpenTCP(merchantSettings.Ip, merchantSettings.Port);
             }
             else
             {
@@ -113,7 +113,7 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
                 // so values above 255 wrap.
                 int baudRate = 115200;
                 _log.DebugInfo($"COM {merchantSettings.COM}, baudRate {baudRate}");
-                _eCRInstant.CommOpen((byte)merchantSettings.COM, baudRate);
+                _ecrInstance.CommOpen((byte)merchantSettings.COM, baudRate);
                 _log.DebugInfo();
             }
 
@@ -141,13 +141,13 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
                         return false;
                     }
 
-                    if (_eCRInstant.LastResult == (byte)StatusEcrInstCode.FailureResult)
+                    if (_ecrInstance.LastResult == (byte)StatusEcrInstCode.FailureResult)
                     {
                         _log.DebugError("FailureResult");
                         return false;
                     }
 
-                } while (_eCRInstant.LastResult != (byte)StatusEcrInstCode.SuccessResult);
+                } while (_ecrInstance.LastResult != (byte)StatusEcrInstCode.SuccessResult);
             }
             finally
             {
@@ -166,7 +166,7 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
             // whole polling time.
             if (!OperationConfirm().Result)
             {
-                responseError = Response.CreateError(_eCRInstant);
+                responseError = Response.CreateError(_ecrInstance);
 
                 _log.DebugError($"isOperationConfirm false, response", responseError);
 
@@ -193,9 +193,9 @@ namespace Resto.Front.Api.ECRCommXPlugin.Service.Project.Communications
 
         public void Dispose()
         {
-            _eCRInstant?.CommClose();
+            _ecrInstance?.CommClose();
 
-            _eCRInstant = null;
+            _ecrInstance = null;
         }
     }
 }
