@@ -31,7 +31,7 @@ namespace Resto.Front.Api.ECRCommXPlugin.Extensions
             {
                 pluginContext.Log.DebugError(ex);
 
-                filename = $@"{Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location ?? ""), $"Resto.Front.Api.ECRCommXPlugin{DateTime.Now.Date:yyyy-MM-dd}.txt")}";
+                filename = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location ?? ""), $"Resto.Front.Api.ECRCommXPlugin{DateTime.Now.Date:yyyy-MM-dd}.txt");
             }
 
             try

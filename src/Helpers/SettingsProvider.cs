@@ -90,7 +90,7 @@ namespace Resto.Front.Api.ECRCommXPlugin.Helpers
             }
             try
             {
-                var jsonPath = $@"{Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), $"terminalSettings.json")}";
+                var jsonPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "terminalSettings.json");
                 PluginContext.Log.InfoFormat("Trying to read settings from {0}", jsonPath);
                 var jsonText = File.ReadAllText(jsonPath);
                 PluginContext.Log.InfoFormat("Settings readed successfully");
