@@ -1,6 +1,6 @@
 /*
- * The rules that the jobs rest on: error texts, money conversion, the slip's retries, and the
- * responses built from the terminal.
+ * The rules that the plug-in's operations rest on: error texts, money conversion, the slip's
+ * retries, and the responses built from the terminal.
  */
 using System;
 using System.IO;

@@ -1,7 +1,6 @@
 /*
- * One test a job of the plug-in, run from new ECRCommXPlugin() in the example host on the terminal
- * stand-in: start, the five menu buttons, the cafe session closing, culture, several terminals and
- * the end.
+ * The plug-in's start, its five menu buttons, the cafe session closing, culture, several terminals
+ * and the end, run from new ECRCommXPlugin() in the example host on the terminal stand-in.
  */
 using System;
 using System.Globalization;
@@ -12,7 +11,7 @@ using Xunit;
 
 namespace Resto.Front.Api.ECRCommXPlugin.Tests
 {
-    public class JobTests : HostTest
+    public class PluginTests : HostTest
     {
         [Fact]
         public void Start_NotifiesAndRegistersFiveButtonsAndThePaymentSystem()
